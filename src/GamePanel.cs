@@ -124,7 +124,7 @@ public class GamePanel : BasePanel
             GameData.Instance.curAnswer = fileName;
             sprite = Data.Instance.getSpriteByName(fileName);
 
-            initKeyboard(GameData.Instance.curAnswer, 498);
+            initKeyboard(GameData.Instance.curAnswer, Data.Instance.Array.Length);
         }
         else if (GameData.Instance.curModel == 1)
         {
@@ -133,7 +133,7 @@ public class GamePanel : BasePanel
             this.transform.Find("bg").Find("paint").gameObject.SetActive(false);
             this.transform.Find("bg").Find("title").GetComponent<Text>().text = Data.Instance.HeadArray[index][3];
 
-            initKeyboard(GameData.Instance.curAnswer, 99);
+            initKeyboard(GameData.Instance.curAnswer, Data.Instance.HeadArray.Length);
 
         }else if (GameData.Instance.curModel == 2)
         {
@@ -142,7 +142,7 @@ public class GamePanel : BasePanel
             GameData.Instance.curAnswer = Data.Instance.AnimalArray[index][1];
 
             sprite = Resources.Load("kantu/" + fileName, typeof(Sprite)) as Sprite;
-            initKeyboard(GameData.Instance.curAnswer,51);
+            initKeyboard(GameData.Instance.curAnswer,Data.Instance.AnimalArray.Length);
         }
         
         if (sprite != null){

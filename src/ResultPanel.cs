@@ -68,17 +68,17 @@ public class ResultPanel : BasePanel
 
 
         if (GameData.Instance.curModel == 0){
-            if (GameData.Instance.curLevel < 497){
+            if (GameData.Instance.curLevel < Data.Instance.Array.Length - 1){
                 GameData.Instance.curLevel++;
             }
         }else if (GameData.Instance.curModel == 1)
         {
-            if (GameData.Instance.curHeadLevel < 98){
+            if (GameData.Instance.curHeadLevel < Data.Instance.HeadArray.Length - 1){
                 GameData.Instance.curHeadLevel++;
             }
         }else if (GameData.Instance.curModel == 2)
         {
-            if (GameData.Instance.curAnimalLevel < 50){
+            if (GameData.Instance.curAnimalLevel < Data.Instance.AnimalArray.Length - 1){
                 GameData.Instance.curAnimalLevel++;
             }
         }
