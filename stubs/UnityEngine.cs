@@ -222,7 +222,7 @@ namespace UnityEngine
         // a prefab is a layout (.txt), a sprite a PNG, an audio clip a WAV; no file gives null
         public static Object Load(string path, System.Type type)
         {
-            string file = Engine.File("Resources/" + path + (type == typeof(Sprite) ? ".png" : type == typeof(AudioClip) ? ".wav" : ".txt"));
+            string file = Engine.Asset("Resources/" + path + (type == typeof(Sprite) ? ".png" : type == typeof(AudioClip) ? ".wav" : ".txt"));
             string name = Path.GetFileName(path);
             if (!File.Exists(file)) return null;
             if (type == typeof(AudioClip)) return new AudioClip { name = name };
@@ -276,7 +276,7 @@ namespace UnityEngine
         internal static double time;
         internal static int scene = -1;
 
-        internal static string File(string path)
+        internal static string Asset(string path)
         {
             return Path.Combine(System.AppContext.BaseDirectory, path);
         }
@@ -348,7 +348,7 @@ namespace UnityEngine
         {
             objects.Clear();
             invokes.Clear();
-            Build(System.IO.File.ReadAllLines(File("stubs/Scene" + n + ".txt")), null, null);
+            Build(File.ReadAllLines(Asset("stubs/Scene" + n + ".txt")), null, null);
         }
 
         private static List<MonoBehaviour> Behaviours()

@@ -113,10 +113,11 @@ public class GameTests
     [Fact]
     public void TheHelperThinksAfterThreeSecondsWithoutATap()
     {
-        Run("tap startGame", "tap gotoChengyu");
+        Run("tap startGame", "tap gotoChengyu", "wait 2");
+        Type("画");
         Assert.Contains("npc  anim=idle", Run("wait 2.9"));
         Assert.Contains("npc  anim=thinking", Run("wait 0.1"));
-        Assert.Contains("npc  anim=idle", Type("画"));
+        Assert.Contains("npc  anim=idle", Run("tap answer0"));
     }
 
     [Fact]
@@ -143,13 +144,13 @@ public class GameTests
         Run("tap startGame", "tap gotoChengyu");
         Solve();
         Assert.Contains("GamePanel(Clone)/title  2\nGameCanvas/GamePanel(Clone)/bg/paint  picture=守株待兔", Run("wait 2", "tap next"));
-        Assert.Contains("LevelPanel(Clone)/back", Run("tap back"));
-        Assert.EndsWith("sound: play bg volume 1\n", sounds.ToString());
         Solve();
-        Assert.Contains("LevelPanel(Clone)/back", Run("tap back", "tap gotoChengyu", "wait 2", "tap back"));
+        Assert.Contains("LevelPanel(Clone)/back", Run("wait 2", "tap back"));
         Assert.EndsWith("sound: play bg volume 1\n", sounds.ToString());
         Assert.Contains("ThemePanel(Clone)/gotoChengyu", Run("tap back"));
         Assert.DoesNotContain("LevelPanel", screen);
+        Assert.Contains("LevelPanel(Clone)/back", Run("tap gotoChengyu", "tap back"));
+        Assert.EndsWith("sound: play bg volume 1\n", sounds.ToString());
     }
 
     [Fact]
