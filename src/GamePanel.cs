@@ -244,7 +244,7 @@ public class GamePanel : BasePanel
         }
         cancelThinking();
         Sound.Instance.PlayEffect("click");
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < GameData.Instance.curAnswer.Length; i++)
         {
             if (answer[i] == -1)
             {
@@ -416,6 +416,14 @@ public class GamePanel : BasePanel
                     {
                         //first clear answer
                         answerClick(i);
+                        //and the slot that holds this key
+                        for (int k = 0; k < 4; k++)
+                        {
+                            if (answer[k] == j)
+                            {
+                                answerClick(k);
+                            }
+                        }
 
                         answer[i] = j;
 

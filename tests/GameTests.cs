@@ -94,16 +94,22 @@ public class GameTests
         Assert.DoesNotContain("answer0/Text", screen);
         Assert.Matches(@"keyboard/key\d+/Text  足\n", screen);
         Assert.DoesNotContain("fail", screen);
+        Run("tap back", "tap back", "tap gotoAnimal");
+        string key = Regex.Match(Type("鹿颈长"), @"key\d+").Value;
+        Assert.Contains(key + "/Text", Run("tap " + key));
     }
 
     [Fact]
     public void AHintCostsThirtyCoinsOrOpensTheAdPanel()
     {
         GameData.Instance.Coin = 30;
-        Run("tap startGame", "tap gotoChengyu", "tap prompt");
+        Run("tap startGame", "tap gotoChengyu");
+        Type("蛇画");
+        Run("tap prompt");
         Assert.Equal(0, GameData.Instance.Coin);
         Assert.Contains("GamePanel(Clone)/CoinLayer(Clone)/num  0", screen);
         Assert.Contains("answer0/Text  画", screen);
+        Assert.DoesNotContain("answer1/Text", screen);
         Assert.DoesNotMatch(@"keyboard/key\d+/Text  画\n", screen);
         Assert.Contains("AdPanel(Clone)/text  此处将显示广告", Run("tap prompt"));
         Assert.DoesNotContain("answer1/Text", screen);
