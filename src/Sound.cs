@@ -48,10 +48,10 @@ public class Sound : MonoSingleton<Sound>
             if (bgPath != audioName)
             {
                 string path = ResourcesDir + "/" + audioName;
-                AudioClip gameover = Resources.Load<AudioClip>(path);
-                if (gameover != null)
+                AudioClip clip = Resources.Load<AudioClip>(path);
+                if (clip != null)
                 {
-                    m_Bg.clip = gameover;
+                    m_Bg.clip = clip;
                     m_Bg.Play();
                 }
             }
@@ -80,9 +80,9 @@ public class Sound : MonoSingleton<Sound>
         if (GameData.Instance.Voice == 1)
         {
             string path = ResourcesDir + "/" + audioName;
-            AudioClip gameover = Resources.Load<AudioClip>(path);
+            AudioClip clip = Resources.Load<AudioClip>(path);
             m_effect.volume = GameData.Instance.VoiceVolume;
-            m_effect.PlayOneShot(gameover);
+            m_effect.PlayOneShot(clip);
         }
     }
     /// <summary>
@@ -104,9 +104,9 @@ public class Sound : MonoSingleton<Sound>
         if (GameData.Instance.Voice == 1)
         {
             string path = ResourcesDir + "/" + audioName;
-            AudioClip gameover = Resources.Load<AudioClip>(path);
+            AudioClip clip = Resources.Load<AudioClip>(path);
             m_drift.loop = true;
-            m_drift.clip = gameover;
+            m_drift.clip = clip;
             m_drift.Play();
         }
     }
