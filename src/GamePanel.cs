@@ -84,7 +84,7 @@ public class GamePanel : BasePanel
         {
             for (int i = 0; i < 4; i++)
             {
-                Vector3 pos = this.transform.Find("answer" + i).localPosition; ;
+                Vector3 pos = this.transform.Find("answer" + i).localPosition;
                 pos.x = pos.x + 105;
                 this.transform.Find("answer" + i).localPosition = pos;
             }
@@ -210,8 +210,8 @@ public class GamePanel : BasePanel
         GameObject goPanel = (GameObject)Resources.Load("Prefabs/keys");
         for (int i = 0; i < 24; i++)
         {
-            GameObject key = (GameObject)Instantiate(goPanel, ke);
-            key.transform.localPosition = new Vector3(-294 + (i % 8) * 84, 78 - ((int)i / 8) * 78 , 0);
+            GameObject key = Instantiate(goPanel, ke);
+            key.transform.localPosition = new Vector3(-294 + (i % 8) * 84, 78 - (i / 8) * 78 , 0);
             key.transform.Find("Text").GetComponent<Text>().text = keyboardkeys[i];
             key.transform.Find("index").GetComponent<Text>().text = i + "";
             key.name = "key" + i;
@@ -221,7 +221,6 @@ public class GamePanel : BasePanel
 
     //shuffle keys
     public string[] disruptedItems(string[] arrays) {
-        Random random = new Random();
         string temp = string.Empty;
         for (int i = 0; i < arrays.Length; i++)
         {

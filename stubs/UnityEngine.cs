@@ -11,9 +11,9 @@ namespace UnityEngine
         public string name;
 
         // builds a new copy of a prefab under the parent, named as Unity names it
-        public static Object Instantiate(Object original, Transform parent)
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return Engine.Build(((GameObject)original).layout, parent, original.name + "(Clone)");
+            return Engine.Build((original as GameObject).layout, parent, original.name + "(Clone)") as T;
         }
 
         // takes effect at the end of the frame
@@ -242,7 +242,7 @@ namespace UnityEngine
         public static float deltaTime;
     }
 
-    public class Random
+    public static class Random
     {
         private static System.Random random = new System.Random();
 
