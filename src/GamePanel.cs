@@ -463,7 +463,7 @@ public class GamePanel : BasePanel
         else
         {
             Sound.Instance.PlayEffect("click");
-            PanelUtil.showPanel("AdPanel");
+            PanelUtil.showPanel(PanelUtil.panel_ad);
         }
     }
 
