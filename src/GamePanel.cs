@@ -207,10 +207,10 @@ public class GamePanel : BasePanel
         keyboardkeys = disruptedItems(keyboardkeys);
 
         Transform ke = this.transform.Find("keyboard");
-        GameObject goPanel = (GameObject)Resources.Load("Prefabs/keys");
+        GameObject goKey = (GameObject)Resources.Load("Prefabs/keys");
         for (int i = 0; i < 24; i++)
         {
-            GameObject key = Instantiate(goPanel, ke);
+            GameObject key = Instantiate(goKey, ke);
             key.transform.localPosition = new Vector3(-294 + (i % 8) * 84, 78 - (i / 8) * 78 , 0);
             key.transform.Find("Text").GetComponent<Text>().text = keyboardkeys[i];
             key.transform.Find("index").GetComponent<Text>().text = i + "";
